@@ -138,6 +138,7 @@ namespace MD5Check
 			else
 			{
 				MD5Check dummywindow = new MD5Check();
+				dummywindow.ShowDialog();
 			}	
 			
 			return;
