@@ -90,8 +90,8 @@ namespace MD5Check
 
 			// Defaults to the working directory, not the program's own folder.
 			if (string.IsNullOrEmpty(Program.Checkdir)) { Program.Checkdir = MyCurrentDirectory; }
-			// GetFirstMatchingFile returns a bare file name, so the checksum file is later
-			// resolved against the process's current directory, not Checkdir.
+			// GetFirstMatchingFile returns the full path, so the .md5 found in Checkdir is the one
+			// checked, whatever the current directory.
 			if (string.IsNullOrEmpty(Program.Checksumfile)) { Program.Checksumfile = GetFirstMatchingFile(Program.Checkdir, string.Empty, string.Empty, "*.md5"); }
 		
 			// In admin mode nothing starts here; the user picks the file and folder from the menu
@@ -394,7 +394,7 @@ namespace MD5Check
 		}
 
 		/// <summary>
-		/// Returns the name only, without folder, or an empty string when the folder is missing or
+		/// Returns the full path, or an empty string when the folder is missing or
 		/// nothing matches. Both substrings must occur, compared case-insensitively. GetFiles does
 		/// not guarantee an order, so "first" is whichever the file system lists first.
 		/// </summary>
@@ -416,7 +416,7 @@ namespace MD5Check
 			    	if (!string.IsNullOrEmpty(wildcard2)) { matchtest = matchtest && filename.Name.ToUpper().Contains(wildcard2.ToUpper());  }
 			    	if (matchtest)
 			        {
-			    		returnfilename = filename.Name;
+			    		returnfilename = filename.FullName;
 			    		break;
 			        }
 			    }
@@ -513,8 +513,9 @@ namespace MD5Check
 			LogTextBox.AppendText(logentry + Environment.NewLine);
 			LogTextBox.SelectionStart = oldselectionstart;
 			// The caret sat at the end of the text before the append, so selecting from there
-			// colours only the new line red. Both log writers leave the caret at the end.
-			LogTextBox.Select(oldselectionstart, LogTextBox.TextLength);
+			// colours only the new line red. Both log writers leave the caret at the end. The line
+			// break stays black, so the lines appended after this one are not red.
+			LogTextBox.Select(oldselectionstart, logentry.Length);
 			LogTextBox.SelectionColor = Color.Red;
 			LogTextBox.SelectionStart = LogTextBox.TextLength;
 			LogTextBox.ScrollToCaret();

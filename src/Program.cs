@@ -23,8 +23,8 @@ namespace MD5Check
 		public static bool AdminMode = false;
 		public static bool WinScale = false;
 
-		public static string ApplicationTitle = Application.ProductName + " " + MyAppVersion;
 		public static string MyAppVersion = "1.0.1";
+		public static string ApplicationTitle = Application.ProductName + " " + MyAppVersion;
 		#endregion
 
 		#region ProgramEntryPoint
@@ -88,7 +88,7 @@ namespace MD5Check
 						}
 						break;
 					case "-checksizeonly":
-						i++; Checksizeonly = true;
+						Checksizeonly = true;
 						break;
 					case "-instscale":
 						Program.WinScale = true;

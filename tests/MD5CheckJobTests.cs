@@ -93,6 +93,7 @@ namespace MD5Check.Tests
 
 			string[] log = QuietRun(Folder);
 
+			Assert.Equal("MD5Check 1.0.1", log[0]);
 			Assert.Contains("Checked file OK   : " + ok, log);
 			Assert.Contains("Checked file Error: " + wronghash, log);
 			Assert.Contains("Current file hash: " + Md5Of("abc") + " is different from expected hash: " + Md5Of("xyz"), log);
@@ -102,6 +103,41 @@ namespace MD5Check.Tests
 			Assert.Contains(log, l => l.StartsWith("File to check does not exist: ") && l.EndsWith("missing.txt"));
 			Assert.Contains("Checksum line skipped: # checksums", log);
 			Assert.Contains("CheckMD5 found 3 errors for 4 files", log);
+		}
+
+		[Fact]
+		public void ChecksSizesOnly()
+		{
+			string ok = Entry(Folder, "ok.txt", "hello", 5, "hello");
+			string wronghash = Entry(Folder, "hash.txt", "abc", 3, "xyz");
+			string wrongsize = Entry(Folder, "size.txt", "abcd", 5, "abcd");
+			WriteMd5File(Path.Combine(Folder, "setup.md5"), ok, wronghash, wrongsize);
+
+			// -checksizeonly takes no value: the switch after it must still count.
+			string[] log = QuietRun(Folder, "-checksizeonly");
+
+			Assert.Contains("Checked size OK   : " + ok, log);
+			Assert.Contains("Checked size OK   : " + wronghash, log);
+			Assert.Contains("Checked file Error: " + wrongsize, log);
+			Assert.Contains("CheckMD5 found 1 errors for 3 files", log);
+			Assert.DoesNotContain(log, l => l.StartsWith("Current file hash: "));
+		}
+
+		[Fact]
+		public void ChecksTheInstallFolderAndTheGivenMd5File()
+		{
+			string instdir = Directory.CreateDirectory(Path.Combine(Folder, "inst")).FullName;
+			string other = Directory.CreateDirectory(Path.Combine(Folder, "other")).FullName;
+			string ok = Entry(instdir, "ok.txt", "hello", 5, "hello");
+			WriteMd5File(Path.Combine(instdir, "setup.md5"), ok);
+			WriteMd5File(Path.Combine(other, "chosen.md5"), ok);
+
+			Assert.Contains("CheckMD5 tested all 1 files OK", QuietRun(other, "-instdir", instdir));
+
+			// A given -md5file is checked instead of the one found in the folder.
+			WriteMd5File(Path.Combine(instdir, "setup.md5"), Entry(instdir, "gone.txt", null, 1, "g"));
+			string[] log = QuietRun(other, "-md5file", Path.Combine(other, "chosen.md5"), "-instdir", instdir);
+			Assert.Contains("CheckMD5 tested all 1 files OK", log);
 		}
 
 		[Fact]
