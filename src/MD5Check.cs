@@ -178,18 +178,18 @@ namespace MD5Check
 			if (!MyFileExists(checksumfilename)) { DoProgress(0, "Checksum file does not exist: " + checksumfilename); return -1; }
 			if (!MyDirExists(inputpath))         { DoProgress(0, "Input folder does not exist: " + inputpath);     return -1; }
 
-			// Any exception in the loop ends the whole loop, including one from a line of 35 to 45
-			// characters that is too short for the substrings, or from a size that is not a
-			// number. The summary below then covers only the lines before it.
+			// Any exception in the loop ends the whole loop, for instance one from a size that is
+			// not a number. It is counted as an error, so the summary does not report all files OK.
 			try
 			{
 				md5lines = System.IO.File.ReadAllLines(checksumfilename);
 				progressitems = md5lines.Length;
 				foreach (string md5line in md5lines)
 				{
-					// Blank lines, lines under 35 characters and lines ending in ".md5" in any
-					// case are not checked; only the non-empty ones are logged.
-					if ((md5line.Length < 35) || (md5line.ToUpper().EndsWith(".MD5")))
+					// Blank lines, lines under 46 characters (too short for the fields below) and
+					// lines ending in ".md5" in any case are not checked; only the non-empty ones
+					// are logged.
+					if ((md5line.Length < 46) || (md5line.ToUpper().EndsWith(".MD5")))
 					{
 						if (md5line.Length > 0) { DoProgress(1, "Checksum line skipped: " + md5line); }
 					}
@@ -269,6 +269,7 @@ namespace MD5Check
 				DoProgress(0, "");
 				DoProgress(0, "CheckMD5ChecksumFile Exception trying ReadAllLines from " + checksumfilename);
 				DoProgress(0, "Exception message: " + e.Message);
+				errorcount++;
 			}
 			// With no entries at all, both counts are 0 and the run still reports all files OK.
 			if (errorcount == 0)
@@ -308,6 +309,7 @@ namespace MD5Check
 				FileStream streamfile = diskfile.Open(FileMode.Open, FileAccess.Read, FileShare.Read);
 				streamfile.Position = 0;
 				
+				using (streamfile)
 				using (System.Security.Cryptography.MD5 md5 = System.Security.Cryptography.MD5.Create())
 				{
 					byte[] md5hash = md5.ComputeHash(streamfile);

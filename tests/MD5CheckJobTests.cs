@@ -103,6 +103,12 @@ namespace MD5Check.Tests
 			Assert.Contains(log, l => l.StartsWith("File to check does not exist: ") && l.EndsWith("missing.txt"));
 			Assert.Contains("Checksum line skipped: # checksums", log);
 			Assert.Contains("CheckMD5 found 3 errors for 4 files", log);
+
+			// A size that is not a number ends the check; that must not read as all files OK.
+			WriteMd5File(Path.Combine(Folder, "typo.md5"), string.Format("{0,10}  {1}  {2}", "5x", Md5Of("hello"), "ok.txt"), ok);
+			log = QuietRun(Folder, "-md5file", "typo.md5");
+			Assert.Contains("Exception message: Input string was not in a correct format.", log);
+			Assert.Contains("CheckMD5 found 1 errors for 1 files", log);
 		}
 
 		[Fact]
