@@ -85,8 +85,6 @@ namespace MD5Check
 			WriteToLog("");
 			WriteToLog("The .md5 file to be verified should exist in the same folder as the files to be checked.");
 			WriteToLog("");
-			
-			DateTime now = DateTime.Now;
 
 			// Defaults to the working directory, not the program's own folder.
 			if (string.IsNullOrEmpty(Program.Checkdir)) { Program.Checkdir = MyCurrentDirectory; }
@@ -125,7 +123,7 @@ namespace MD5Check
 			if (processedfiles > 0) { progressWorker.ReportProgress(98, "All done."); }
 			if (m_bCreateLogfile)
 			{
-				DateTime now = DateTime.Now;;
+				DateTime now = DateTime.Now;
 				string TempPath = TrailingBackslash(Path.GetTempPath());
 				string TempFileName = String.Empty;
 				if (!String.IsNullOrEmpty(Program.OutputFileName))
@@ -168,7 +166,6 @@ namespace MD5Check
 
 		private int CheckMD5ChecksumFile(string checksumfilename, string inputpath, bool checksizeonly)
 		{
-			string ExecuteDir = TrailingBackslash(Application.StartupPath);
 			string inputdir = TrailingBackslash(inputpath);
 			int errorcount = 0;
 			int filecount = 0;
@@ -551,8 +548,6 @@ namespace MD5Check
 		{
 			using (OpenFileDialog dialog = new OpenFileDialog())
 			{
-				string TempFileName = string.Empty;
-				DateTime now = DateTime.Now;
 				dialog.AddExtension = true;
 				dialog.Filter = "MD5 file (*.md5)|*.md5|All files (*.*)|*.*";
 				dialog.Title = Application.ProductName + " Open MD5 file";
