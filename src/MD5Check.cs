@@ -461,7 +461,7 @@ namespace MD5Check
 			string returnstring;
 			if (!string.IsNullOrEmpty(inputstring))
 			{
-				if (inputstring[inputstring.Length - 1] != (char)'\\')
+				if (inputstring[inputstring.Length - 1] != '\\')
 				{ returnstring = inputstring + "\\"; }
 				else
 				{ returnstring = inputstring; }
