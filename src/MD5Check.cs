@@ -234,8 +234,8 @@ namespace MD5Check
 							// space-padded size field parses.
 							if (!string.IsNullOrEmpty(sizestring)) { filesize = Convert.ToInt64(sizestring); }
 
-							FileInfo f1 = new FileInfo(inputdir + checkfilename);
-							long actualfilesize = f1.Length;
+							FileInfo checkfile = new FileInfo(inputdir + checkfilename);
+							long actualfilesize = checkfile.Length;
 
 							if (filesize != actualfilesize)
 							{
@@ -470,12 +470,12 @@ namespace MD5Check
 			{ returnstring = inputstring; }
 			return returnstring;
 		}
-		public static bool MyDirExists(string foldernname)
+		public static bool MyDirExists(string foldername)
 		{
 			bool mydirexists = false;
-			if (!string.IsNullOrEmpty(foldernname))
+			if (!string.IsNullOrEmpty(foldername))
 			{
-				System.IO.DirectoryInfo di = new System.IO.DirectoryInfo(foldernname);
+				System.IO.DirectoryInfo di = new System.IO.DirectoryInfo(foldername);
 				mydirexists = di.Exists;
 			}
 			return mydirexists;
