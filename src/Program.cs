@@ -36,8 +36,8 @@ namespace MD5Check
 		{
 			Application.EnableVisualStyles();
 			Application.SetCompatibleTextRenderingDefault(false);
-			bool m_PrintHelp = false;
-			bool m_InteractiveMode = true;
+			bool printhelp = false;
+			bool interactivemode = true;
 			
 
 			// Switches that take a value read the next argument. When it is missing, a message is
@@ -60,7 +60,7 @@ namespace MD5Check
 						else
 						{
 							Console.WriteLine(args[i - 1] + " parameter is missing");
-							m_PrintHelp = true;
+							printhelp = true;
 						}
 						break;
 					case "-logfile":
@@ -72,7 +72,7 @@ namespace MD5Check
 						else
 						{
 							Console.WriteLine(args[i - 1] + " parameter is missing");
-							m_PrintHelp = true;
+							printhelp = true;
 						}
 						break;
 					case "-md5file":
@@ -84,7 +84,7 @@ namespace MD5Check
 						else
 						{
 							Console.WriteLine(args[i - 1] + " parameter is missing");
-							m_PrintHelp = true;
+							printhelp = true;
 						}
 						break;
 					case "-checksizeonly":
@@ -96,12 +96,12 @@ namespace MD5Check
 					case "-qrun":
 						{
 							QuietMode = true;
-							m_InteractiveMode = false;
+							interactivemode = false;
 							break;
 						}
 					case "-help":
 						{
-							m_PrintHelp = true;
+							printhelp = true;
 							break;
 						}
 					// Unknown switches are reported but do not stop the run.
@@ -116,7 +116,7 @@ namespace MD5Check
 
 			
 			// Help returns before any window is created.
-			if (m_PrintHelp)
+			if (printhelp)
 			{
 				Console.WriteLine(" Usage: " + Application.ProductName);
 				Console.WriteLine("  [-md5file    name of md5 checksum file to check, e.g. \"d:\\MyFolder\\SomeInstalltion.md5\"]");
@@ -128,7 +128,7 @@ namespace MD5Check
 				return;
 			}
 			
-			if (m_InteractiveMode)
+			if (interactivemode)
 			{
 				MD5Check MyCheckWindow = new MD5Check();
 				// ShowDialog runs its own message loop, so no Application.Run is needed; Main ends
